@@ -1,0 +1,9 @@
+namespace LanleRel.Client.Layout
+{
+    /// <summary>
+    /// Shared page shell inheriting LayoutComponentBase, which renders the page through Body.
+    /// </summary>
+    public class MainLayout : global::Microsoft.AspNetCore.Components.LayoutComponentBase
+    {
+    }
+}

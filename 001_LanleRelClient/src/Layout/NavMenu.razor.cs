@@ -1,0 +1,9 @@
+namespace LanleRel.Client.Layout
+{
+    /// <summary>
+    /// Navigation component; its links are defined in markup only.
+    /// </summary>
+    public class NavMenu : global::Microsoft.AspNetCore.Components.ComponentBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanleRel.Client
+{
+    /// <summary>
+    /// Router component; its routing markup lives in the paired razor file, not here.
+    /// </summary>
+    public class Routes : global::Microsoft.AspNetCore.Components.ComponentBase
+    {
+    }
+}
