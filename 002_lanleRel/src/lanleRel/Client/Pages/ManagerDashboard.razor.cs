@@ -255,7 +255,7 @@ namespace LanleRel.Client.Pages
             builder.OpenComponent<MudChart<double>>(0);
             builder.AddComponentParameter(1, "ChartType", ChartType.Bar);
             builder.AddComponentParameter(2, "ChartSeries", _barSeries);
-            builder.AddComponentParameter(3, "XAxisLabels", _xAxisLabels);
+            builder.AddComponentParameter(3, "ChartLabels", _xAxisLabels);
             builder.AddComponentParameter(4, "Width", "100%");
             builder.AddComponentParameter(5, "Height", "280px");
             builder.CloseComponent();
@@ -265,8 +265,8 @@ namespace LanleRel.Client.Pages
         {
             builder.OpenComponent<MudChart<double>>(0);
             builder.AddComponentParameter(1, "ChartType", ChartType.Donut);
-            builder.AddComponentParameter(2, "InputData", _donutData);
-            builder.AddComponentParameter(3, "InputLabels", _donutLabels);
+            builder.AddComponentParameter(2, "ChartSeries", new List<ChartSeries<double>> { new() { Data = _donutData } });
+            builder.AddComponentParameter(3, "ChartLabels", _donutLabels);
             builder.AddComponentParameter(4, "Width", "200px");
             builder.AddComponentParameter(5, "Height", "200px");
             builder.CloseComponent();

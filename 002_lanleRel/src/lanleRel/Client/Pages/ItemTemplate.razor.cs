@@ -3,7 +3,7 @@ namespace LanleRel.Client.Pages
     /// <summary>
     /// Component with no route attribute, so it can only be placed inside another component.
     /// </summary>
-    public class ItemTemplate : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class ItemTemplate : global::Microsoft.AspNetCore.Components.ComponentBase
     {
     }
 }

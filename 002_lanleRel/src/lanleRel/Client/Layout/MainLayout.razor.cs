@@ -3,7 +3,7 @@ namespace LanleRel.Client.Layout
     /// <summary>
     /// Shared page shell inheriting LayoutComponentBase, which renders the page through Body.
     /// </summary>
-    public class MainLayout : global::Microsoft.AspNetCore.Components.LayoutComponentBase
+    public partial class MainLayout : global::Microsoft.AspNetCore.Components.LayoutComponentBase
     {
     }
 }

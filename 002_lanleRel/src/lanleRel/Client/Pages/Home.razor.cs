@@ -1,7 +1,7 @@
 namespace LanleRel.Client.Pages
 {
     [global::Microsoft.AspNetCore.Components.Route("/")]
-    public class Home : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class Home : global::Microsoft.AspNetCore.Components.ComponentBase
     {
         /// <summary>
         /// Card model for one booking in the weekly view. Color and Status are free strings, so any

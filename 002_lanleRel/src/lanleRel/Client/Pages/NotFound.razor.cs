@@ -6,7 +6,7 @@ namespace LanleRel.Client.Pages
     /// </summary>
     [global::Microsoft.AspNetCore.Components.Layout(typeof(global::LanleRel.Client.Layout.MainLayout))]
     [global::Microsoft.AspNetCore.Components.Route("/not-found")]
-    public class NotFound : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class NotFound : global::Microsoft.AspNetCore.Components.ComponentBase
     {
     }
 }

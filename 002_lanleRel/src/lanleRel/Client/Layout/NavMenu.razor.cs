@@ -3,7 +3,7 @@ namespace LanleRel.Client.Layout
     /// <summary>
     /// Navigation component; its links are defined in markup only.
     /// </summary>
-    public class NavMenu : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class NavMenu : global::Microsoft.AspNetCore.Components.ComponentBase
     {
     }
 }

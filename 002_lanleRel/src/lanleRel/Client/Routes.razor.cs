@@ -3,7 +3,7 @@ namespace LanleRel.Client
     /// <summary>
     /// Router component; its routing markup lives in the paired razor file, not here.
     /// </summary>
-    public class Routes : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class Routes : global::Microsoft.AspNetCore.Components.ComponentBase
     {
     }
 }
