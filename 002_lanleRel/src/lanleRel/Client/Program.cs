@@ -14,6 +14,7 @@ namespace LanleRel.Client
         {
             var builder = WebAssemblyHostBuilder.CreateDefault(args);
             builder.Services.AddMudServices();
+            builder.Services.AddSingleton(TimeProvider.System);
             builder.Services.AddScoped(_ => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
             builder.Services.AddScoped<UserApiService>();
             await builder.Build().RunAsync();
