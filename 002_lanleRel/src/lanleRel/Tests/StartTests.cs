@@ -1,4 +1,5 @@
 using System.Net;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Mvc.Testing;
 
 namespace LanleRel.Tests;
@@ -30,5 +31,19 @@ public class StartTests(WebApplicationFactory<Program> factory) : IClassFixture<
         var html = await response.Content.ReadAsStringAsync();
         Assert.Contains("Seite nicht gefunden", html);
         Assert.Contains("href=\"employee-management\"", html);
+    }
+
+    [Fact]
+    public async Task ReconnectDialogAndItsScriptAreServed()
+    {
+        var client = factory.CreateClient();
+        var html = await client.GetStringAsync("/");
+
+        Assert.Contains("<dialog id=\"components-reconnect-modal\"", html);
+        var src = Regex.Match(html, "<script type=\"module\" src=\"([^\"]*ReconnectModal[^\"]*\\.js)\"").Groups[1].Value;
+        var script = await client.GetAsync(src);
+        Assert.Equal(HttpStatusCode.OK, script.StatusCode);
+        Assert.Equal("text/javascript", script.Content.Headers.ContentType?.MediaType);
+        Assert.Contains("components-reconnect-state-changed", await script.Content.ReadAsStringAsync());
     }
 }
