@@ -1,5 +1,6 @@
 using LanleRel.Server.Components;
 using MudBlazor.Services;
+using UsersApi;
 
 var builder = WebApplication.CreateBuilder(args);
 // Serves the client's and MudBlazor's files from the build output in every environment, not only in Development.
@@ -22,5 +23,7 @@ app.MapRazorComponents<App>()
     .AddInteractiveServerRenderMode()
     .AddInteractiveWebAssemblyRenderMode()
     .AddAdditionalAssemblies(typeof(LanleRel.Client._Imports).Assembly);
+// The users backend is outside this repository; its stand-in answers api/users here.
+app.MapUsersApi();
 
 app.Run();
