@@ -24,6 +24,8 @@ public class EmployeeManagementTests : PageTests
         Assert.Equal(6, Rows(cut).Count);
         Assert.Contains("Erika Muster", Rows(cut)[^1]);
         Assert.Contains("CalriNia GmbH", Rows(cut)[^1]);
+        // The icons are SVG markup in strings: their paths must reach the page well-formed.
+        Assert.All(cut.FindAll(".mud-table-body svg path"), path => Assert.StartsWith("M", path.GetAttribute("d")));
     }
 
     [Fact]
