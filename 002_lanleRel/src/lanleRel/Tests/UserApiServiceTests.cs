@@ -64,6 +64,27 @@ public class UserApiServiceTests(WebApplicationFactory<Program> factory) : IClas
         Assert.StartsWith("Unerwarteter Fehler:", error);
     }
 
+    [Fact]
+    public async Task CreateThatTimesOutGivesAFailure()
+    {
+        var service = new UserApiService(new HttpClient(new SilentHandler()) { BaseAddress = new Uri("http://localhost/"), Timeout = TimeSpan.FromMilliseconds(50) });
+
+        var (success, error) = await service.CreateUserAsync(new User());
+
+        Assert.False(success);
+        Assert.NotNull(error);
+    }
+
+    /// <summary>Never answers, so the client's timeout ends every request.</summary>
+    private sealed class SilentHandler : HttpMessageHandler
+    {
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            await Task.Delay(Timeout.Infinite, cancellationToken);
+            throw new OperationCanceledException(cancellationToken);
+        }
+    }
+
     /// <summary>Answers every request with 200 and a plain-text body.</summary>
     private sealed class TextHandler : HttpMessageHandler
     {

@@ -58,6 +58,10 @@ namespace LanleRel.Client.Services
             {
                 return (false, "Server nicht erreichbar.");
             }
+            catch (Exception ex)
+            {
+                return (false, ex.Message);
+            }
         }
 
         public async Task<(bool Success, string? Error)> UpdateUserAsync(User user)
