@@ -67,11 +67,6 @@ namespace LanleRel.Client.Pages
         private double[] _donutData = { 65, 15, 20 };
         private string[] _donutLabels = { "Kundenaufträge", "Intern", "Gleitzeit / Urlaub" };
 
-        private const string DownloadIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 9h-4V3H9v6H5l7 7 7-7zM5 18v2h14v-2H5z\"/>";
-        private const string PeopleIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M16 11c1.66 0 2.99-1.34 2.99-3S17.66 5 16 5c-1.66 0-3 1.34-3 3s1.34 3 3 3zm-8 0c1.66 0 2.99-1.34 2.99-3S9.66 5 8 5C6.34 5 5 6.34 5 8s1.34 3 3 3zm0 2c-2.33 0-7 1.17-7 3.5V19h14v-2.5c0-2.33-4.67-3.5-7-3.5zm8 0c-.29 0-.62.02-.97.05 1.16.84 1.97 1.97 1.97 3.45V19h6v-2.5c0-2.33-4.67-3.5-7-3.5z\"/>";
-        private const string BusinessIcon = "<g><path d=\"M0,0h24v24H0V0z\" fill=\"none\"/><path d=\"M12,7V3H2v18h20V7H12z M6,19H4v-2h2V19z M6,15H4v-2h2V15z M6,11H4V9h2V11z M6,7H4V5h2V7z M10,19H8v-2h2V19z M10,15H8v-2h2 V15z M10,11H8V9h2V11z M10,7H8V5h2V7z M20,19h-8v-2h2v-2h-2v-2h2v-2h-2V9h8V19z M18,11h-2v2h2V11z M18,15h-2v2h2V15z\"/></g>";
-        private const string WarningIcon = "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M1 21h22L12 2 1 21zm12-3h-2v-2h2v2zm0-4h-2v-4h2v4z\"/>";
-
         /// <summary>
         /// Builds the page by hand instead of from Razor markup. Sequence numbers must stay
         /// constant and in increasing order within each builder, because the renderer diffs frames
@@ -96,10 +91,10 @@ namespace LanleRel.Client.Pages
                     // The KPI figures are fixed strings, not computed from _employees. The
                     // trailing space in "850 " separates the number from the smaller unit markup
                     // that ValueText appends.
-                    grid.AddContent(10, KpiCard("primary", "Team-Stunden (Aktueller Monat)", ValueWithIcon("850 ", "h", PeopleIcon, Color.Primary)));
+                    grid.AddContent(10, KpiCard("primary", "Team-Stunden (Aktueller Monat)", ValueWithIcon("850 ", "h", Icons.Material.Filled.People, Color.Primary)));
                     grid.AddContent(11, KpiCard("success", "Auslastung (Durchschnitt)", RenderUtilizationSummary));
-                    grid.AddContent(12, KpiCard("info", "Aktive Auftragsprojekte", ValueWithIcon("14", null, BusinessIcon, Color.Info)));
-                    grid.AddContent(13, KpiCard("warning", "Überstundenkonto gesamt", ValueWithIcon("185 ", "h", WarningIcon, Color.Warning)));
+                    grid.AddContent(12, KpiCard("info", "Aktive Auftragsprojekte", ValueWithIcon("14", null, Icons.Material.Filled.Domain, Color.Info)));
+                    grid.AddContent(13, KpiCard("warning", "Überstundenkonto gesamt", ValueWithIcon("185 ", "h", Icons.Material.Filled.Warning, Color.Warning)));
                     grid.AddContent(14, ChartCard(8, "Gebuchte Stunden der letzten 5 Wochen", "flex-grow-1", RenderBarChart));
                     grid.AddContent(15, ChartCard(4, "Projektverteilung gesamt", "flex-grow-1 d-flex justify-center align-center", RenderDonutChart));
                     grid.AddContent(16, (RenderFragment)RenderEmployeeTable);
@@ -121,7 +116,7 @@ namespace LanleRel.Client.Pages
             builder.OpenComponent<MudButton>(7);
             builder.AddComponentParameter(8, "Variant", Variant.Outlined);
             builder.AddComponentParameter(9, "Color", Color.Primary);
-            builder.AddComponentParameter(10, "StartIcon", DownloadIcon);
+            builder.AddComponentParameter(10, "StartIcon", Icons.Material.Filled.FileDownload);
             builder.AddAttribute(11, "ChildContent", (RenderFragment)(button => button.AddContent(12, "Als PDF exportieren")));
             builder.CloseComponent();
             builder.CloseElement();
@@ -284,10 +279,9 @@ namespace LanleRel.Client.Pages
                 item.AddAttribute(6, "ChildContent", (RenderFragment)(paper =>
                 {
                     paper.AddContent(7, SectionTitle("Performance der Mitarbeiter im aktuellen Monat"));
-                    // MudDataGrid needs its generic type fixed in OpenComponent. The Items cast
-                    // matches the parameter's IEnumerable type.
+                    // MudDataGrid needs its generic type fixed in OpenComponent.
                     paper.OpenComponent<MudDataGrid<EmployeeStat>>(8);
-                    paper.AddComponentParameter(9, "Items", (IEnumerable<EmployeeStat>)_employees);
+                    paper.AddComponentParameter(9, "Items", _employees);
                     paper.AddComponentParameter(10, "Hover", true);
                     paper.AddComponentParameter(11, "Bordered", false);
                     paper.AddComponentParameter(12, "Striped", true);
