@@ -1,9 +1,11 @@
+using Microsoft.AspNetCore.Components;
+
 namespace LanleRel.Client
 {
     /// <summary>
     /// Router component; its routing markup lives in the paired razor file, not here.
     /// </summary>
-    public partial class Routes : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class Routes : ComponentBase
     {
     }
 }

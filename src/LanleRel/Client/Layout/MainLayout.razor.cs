@@ -1,9 +1,11 @@
+using Microsoft.AspNetCore.Components;
+
 namespace LanleRel.Client.Layout
 {
     /// <summary>
     /// Shared page shell inheriting LayoutComponentBase, which renders the page through Body.
     /// </summary>
-    public partial class MainLayout : global::Microsoft.AspNetCore.Components.LayoutComponentBase
+    public partial class MainLayout : LayoutComponentBase
     {
     }
 }

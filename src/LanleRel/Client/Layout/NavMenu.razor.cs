@@ -1,9 +1,11 @@
+using Microsoft.AspNetCore.Components;
+
 namespace LanleRel.Client.Layout
 {
     /// <summary>
     /// Navigation component; its links are defined in markup only.
     /// </summary>
-    public partial class NavMenu : global::Microsoft.AspNetCore.Components.ComponentBase
+    public partial class NavMenu : ComponentBase
     {
     }
 }

@@ -1,7 +1,9 @@
+using Microsoft.AspNetCore.Components;
+
 namespace LanleRel.Client.Pages
 {
-    [global::Microsoft.AspNetCore.Components.Route("/")]
-    public partial class Home : global::Microsoft.AspNetCore.Components.ComponentBase
+    [Route("/")]
+    public partial class Home : ComponentBase
     {
         /// <summary>
         /// Card model for one booking in the weekly view. Color and Status are free strings, so any
@@ -19,8 +21,8 @@ namespace LanleRel.Client.Pages
         /// <summary>
         /// IsToday is supplied by the caller, so it stays false unless set when the week is built.
         /// </summary>
-        public record DayInfo(string Name, global::System.DateTime Date, bool IsToday);
+        public record DayInfo(string Name, DateTime Date, bool IsToday);
 
-        public record BookingPlaceholder(global::System.DateTime Date, string Project, string Task, double Hours, string ContactPerson);
+        public record BookingPlaceholder(DateTime Date, string Project, string Task, double Hours, string ContactPerson);
     }
 }
